@@ -163,6 +163,7 @@ public class pointScript : MonoBehaviour
 		}
 		if (other.gameObject.tag == "CheckPoint")
 		{
+			this.ad1.Play();
 			VehicleManager.SelectedCar.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
 			VehicleManager.SelectedCar.transform.localEulerAngles = new Vector3(other.transform.localEulerAngles.x, other.transform.localEulerAngles.y, other.transform.localEulerAngles.z);
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
@@ -181,6 +182,7 @@ public class pointScript : MonoBehaviour
 		}
 		if (other.gameObject.tag == "finalPos")
 		{
+			this.ad2.Play();
 			VehicleManager.SelectedCar.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
 			VehicleManager.SelectedCar.transform.localEulerAngles = new Vector3(other.transform.localEulerAngles.x, other.transform.localEulerAngles.y, other.transform.localEulerAngles.z);
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;

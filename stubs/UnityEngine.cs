@@ -111,9 +111,8 @@ namespace UnityEngine
 		public static void Advance(float seconds)
 		{
 			float end = Time.now + seconds;
-			while (Time.waiting.Count > 0 && Time.waiting.Min(w => w.due) <= end)
+			while (Time.waiting.Count > 0 && Time.waiting.MinBy(w => w.due) is var next && next.due <= end)
 			{
-				var next = Time.waiting.MinBy(w => w.due);
 				Time.waiting.Remove(next);
 				Time.now = next.due;
 				Time.Run(next.routine);

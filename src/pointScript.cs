@@ -164,8 +164,8 @@ public class pointScript : MonoBehaviour
 		if (other.gameObject.tag == "CheckPoint")
 		{
 			this.ad1.Play();
-			VehicleManager.SelectedCar.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
-			VehicleManager.SelectedCar.transform.localEulerAngles = new Vector3(other.transform.localEulerAngles.x, other.transform.localEulerAngles.y, other.transform.localEulerAngles.z);
+			VehicleManager.SelectedCar.transform.position = other.transform.position;
+			VehicleManager.SelectedCar.transform.localEulerAngles = other.transform.localEulerAngles;
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
 
             // The checkpoint's parent must have a second child holding the PathManager for the
@@ -183,8 +183,8 @@ public class pointScript : MonoBehaviour
 		if (other.gameObject.tag == "finalPos")
 		{
 			this.ad2.Play();
-			VehicleManager.SelectedCar.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
-			VehicleManager.SelectedCar.transform.localEulerAngles = new Vector3(other.transform.localEulerAngles.x, other.transform.localEulerAngles.y, other.transform.localEulerAngles.z);
+			VehicleManager.SelectedCar.transform.position = other.transform.position;
+			VehicleManager.SelectedCar.transform.localEulerAngles = other.transform.localEulerAngles;
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
 
 			StartCoroutine(CharacterMovement_Final());

@@ -16,9 +16,9 @@ public class pointScript : MonoBehaviour
     {
         this.lv = UnityEngine.Object.FindObjectOfType<LevelsHandlerScript>();
         this.gm = UnityEngine.Object.FindObjectOfType<GamePlayScript>();
-        this.ad1 = GameObject.Find("checkPointSoundEffect").GetComponent<AudioSource>();
-        this.ad2 = GameObject.Find("winerSoundEffect").GetComponent<AudioSource>();
-        this.ad3 = GameObject.Find("LoseAudioEffect").GetComponent<AudioSource>();
+        this.checkPointSound = GameObject.Find("checkPointSoundEffect").GetComponent<AudioSource>();
+        this.winnerSound = GameObject.Find("winerSoundEffect").GetComponent<AudioSource>();
+        this.loseSound = GameObject.Find("LoseAudioEffect").GetComponent<AudioSource>();
         this.nextPoint = 0;
         // The static flags are shared by every instance and outlive the scene, so each enable must
         // reset them or a previous run's game over would block this one.
@@ -133,11 +133,11 @@ public class pointScript : MonoBehaviour
 
 	int nextPoint;
 
-	AudioSource ad1;
+	AudioSource checkPointSound;
 
-	AudioSource ad2;
+	AudioSource winnerSound;
 
-	AudioSource ad3;
+	AudioSource loseSound;
 
 	public GameObject VideoBTN;
 
@@ -151,7 +151,7 @@ public class pointScript : MonoBehaviour
 		{
 			pointScript.over = true;
 			pointScript.timlimit=true;
-			this.ad3.Play();
+			this.loseSound.Play();
 			UnityEngine.Object.FindObjectOfType<GamePlayScript>().ShowGameOver();
 			// GameComplete is set on a loss too, marking the run as finished.
 			GamePlayScript.GameComplete = true;
@@ -163,7 +163,7 @@ public class pointScript : MonoBehaviour
 		}
 		if (other.gameObject.tag == "CheckPoint")
 		{
-			this.ad1.Play();
+			this.checkPointSound.Play();
 			VehicleManager.SelectedCar.transform.position = other.transform.position;
 			VehicleManager.SelectedCar.transform.localEulerAngles = other.transform.localEulerAngles;
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
@@ -182,7 +182,7 @@ public class pointScript : MonoBehaviour
 		}
 		if (other.gameObject.tag == "finalPos")
 		{
-			this.ad2.Play();
+			this.winnerSound.Play();
 			VehicleManager.SelectedCar.transform.position = other.transform.position;
 			VehicleManager.SelectedCar.transform.localEulerAngles = other.transform.localEulerAngles;
 			VehicleManager.SelectedCar.GetComponent<Rigidbody>().isKinematic = true;
@@ -209,7 +209,7 @@ public class pointScript : MonoBehaviour
 		{
 			pointScript.over = true;
 			pointScript.timlimit=true;
-			this.ad3.Play();
+			this.loseSound.Play();
 			UnityEngine.Object.FindObjectOfType<GamePlayScript>().ShowGameOver();
 			GamePlayScript.GameComplete = true;
 		}
